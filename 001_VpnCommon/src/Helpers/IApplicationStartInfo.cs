@@ -1,0 +1,9 @@
+using System;
+
+namespace Vpn.Common.Helpers
+{
+    public interface IApplicationStartInfo : IDisposable
+    {
+        bool IsStartedFirst { get; }
+    }
+}
