@@ -1,0 +1,4 @@
+using Xunit;
+
+// The current culture and the localized strings are process-wide singletons.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
