@@ -33,7 +33,7 @@ namespace Vpn.Common.UseCases.LogFileSender
             using (var content = new MultipartFormDataContent())
             {
                 content.Add(new ByteArrayContent(logFileBytes), "file", Path.GetFileName(logFilePath));
-                content.Add(new StringContent(_uuid ?? string.Empty), "uuid");
+                content.Add(new StringContent(_uuid), "uuid");
 
                 using (var response = Helpers.HttpClient.Instance.PostAsync(_uploadUrl, content).GetAwaiter().GetResult())
                 {
