@@ -58,5 +58,17 @@ namespace Vpn.Tests
             await Assert.ThrowsAsync<IOException>(() => ZipArchiveHelper.ExtractArchiveAsync(climbingArchivePath, extractFolderPath));
             Assert.False(File.Exists(Path.Combine(workFolderPath, "outside.txt")));
         }
+
+        [Fact]
+        public void InstallService_StoresTheServicePathQuoted()
+        {
+            using (var sc = new FakeTool("sc.exe", "printf '%s\\n' \"$@\" > \"$(dirname \"$0\")/arguments\""))
+            {
+                WindowsServicesHelper.InstallService("VpnBoot", @"C:\Program Files\Vpn\Vpn.Boot.exe");
+
+                Assert.Equal(new[] { "create", "VpnBoot", "start=", "auto", "BinPath=", "\"C:\\Program Files\\Vpn\\Vpn.Boot.exe\"" },
+                    File.ReadAllLines(Path.Combine(sc.FolderPath, "arguments")));
+            }
+        }
     }
 }

@@ -72,9 +72,9 @@ namespace Vpn.Common.Helpers
         /// </summary>
         public static string GetFullAssemblyVersion(string assemblyPath)
         {
-            // LoadFile loads the assembly into the current AppDomain and keeps it loaded; Version
-            // is non-null, so the check below always passes.
-            var version = Assembly.LoadFile(assemblyPath).GetName().Version.ToString();
+            // GetAssemblyName reads the version without loading the assembly, so its file stays
+            // free; Version is non-null, so the check below always passes.
+            var version = AssemblyName.GetAssemblyName(assemblyPath).Version.ToString();
 
             if (version != null)
             {
@@ -91,7 +91,7 @@ namespace Vpn.Common.Helpers
         /// </summary>
         public static string GetAssemblyVersionWithoutRevision(string assemblyPath)
         {
-            var version = Assembly.LoadFile(assemblyPath).GetName().Version.ToString();
+            var version = AssemblyName.GetAssemblyName(assemblyPath).Version.ToString();
 
             if (version != null)
             {

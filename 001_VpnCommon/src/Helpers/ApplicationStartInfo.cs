@@ -26,8 +26,9 @@ namespace Vpn.Common.Helpers
             if (IsStartedFirst)
             {
                 _mutex.ReleaseMutex();
-                _mutex.Dispose();
             }
+
+            _mutex.Dispose();
         }
     }
 }

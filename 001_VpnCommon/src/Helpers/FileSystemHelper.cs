@@ -14,9 +14,17 @@ namespace Vpn.Common.Helpers
         {
             try
             {
-                // The probe creates and then deletes the directory. A path that already exists is
-                // accepted without any check.
-                if (!Directory.Exists(path)) Directory.CreateDirectory(path).Delete();
+                // The probe creates the directory and then deletes it with every parent that it
+                // created. A path that already exists is accepted without any check.
+                if (!Directory.Exists(path))
+                {
+                    var topCreatedDirectory = new DirectoryInfo(path);
+                    while (topCreatedDirectory.Parent != null && !topCreatedDirectory.Parent.Exists)
+                        topCreatedDirectory = topCreatedDirectory.Parent;
+
+                    Directory.CreateDirectory(path);
+                    topCreatedDirectory.Delete(true);
+                }
 
                 return true;
             }

@@ -1,5 +1,7 @@
+using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Vpn.Common.Properties;
 
@@ -40,14 +42,16 @@ namespace Vpn.Common.Helpers
         {
             using (var rasdialProcess = PrepareNewRasdialProcess())
             {
-                // rasdial with only an entry name exits with 0 when the entry is connected; this
-                // is used as the "is active" probe.
-                rasdialProcess.StartInfo.Arguments = QuoteArgument(vpnConnectionName);
+                // rasdial with no arguments lists the connected entries, one name a line, and dials
+                // nothing; an entry name alone would dial it from the default phone book.
+                rasdialProcess.StartInfo.RedirectStandardOutput = true;
 
                 rasdialProcess.Start();
+                var output = rasdialProcess.StandardOutput.ReadToEnd();
                 rasdialProcess.WaitForExit();
 
-                if (rasdialProcess.ExitCode == 0) return true;
+                if (rasdialProcess.ExitCode == 0 && output.Split('\n').Any(x =>
+                        string.Equals(x.Trim(), vpnConnectionName, StringComparison.OrdinalIgnoreCase))) return true;
             }
 
             return false;

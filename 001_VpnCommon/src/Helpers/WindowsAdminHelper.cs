@@ -20,7 +20,7 @@ namespace Vpn.Common.Helpers
                 Arguments = arguments,
                 UseShellExecute = true,
                 Verb = "runas"
-            });
+            })?.Dispose();
         }
 
         public static void RunExeAsCurrentUser(string exePathWithArguments)
@@ -31,7 +31,7 @@ namespace Vpn.Common.Helpers
                 UseShellExecute = false,
                 CreateNoWindow = true,
                 FileName = "explorer.exe"
-            });
+            })?.Dispose();
         }
     }
 }

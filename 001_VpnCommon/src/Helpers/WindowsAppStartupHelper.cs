@@ -106,10 +106,9 @@ namespace Vpn.Common.Helpers
         {
             try
             {
-                // The key is opened writable only to read a value; without write access the open
-                // throws and the method returns false.
+                // The key is opened read-only, since reading a value needs no write access.
                 using (var registryKey = Registry.CurrentUser.OpenSubKey(
-                    "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true))
+                    "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", false))
                 {
                     return registryKey.GetValue(appTitle) != null;
                 }
@@ -126,10 +125,9 @@ namespace Vpn.Common.Helpers
         {
             try
             {
-                // The writable open fails for non-admin users, so this check reports false even
-                // when the entry exists.
+                // A read-only open, so that non-admin users can check the entry too.
                 using (var registryKey = Registry.LocalMachine.OpenSubKey(
-                    "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true))
+                    "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", false))
                 {
                     return registryKey.GetValue(appTitle) != null;
                 }

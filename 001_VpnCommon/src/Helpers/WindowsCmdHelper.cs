@@ -9,8 +9,8 @@ namespace Vpn.Common.Helpers
         /// </summary>
         public static void ExecuteCommand(string commandWithArguments, string workingDirectory = "")
         {
-            // Not awaited: the command runs asynchronously and its exit code is never seen. An
-            // empty working directory means the current one.
+            // Not awaited: the command runs asynchronously and its exit code is never seen; only
+            // the handle is released. An empty working directory means the current one.
             Process.Start(new ProcessStartInfo
             {
                 WorkingDirectory = workingDirectory,
@@ -18,7 +18,7 @@ namespace Vpn.Common.Helpers
                 UseShellExecute = false,
                 CreateNoWindow = true,
                 FileName = "cmd.exe"
-            });
+            })?.Dispose();
         }
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace Vpn.Common.Helpers
                 UseShellExecute = false,
                 CreateNoWindow = true,
                 FileName = "cmd.exe"
-            });
+            })?.Dispose();
         }
     }
 }

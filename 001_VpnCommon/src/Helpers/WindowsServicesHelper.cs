@@ -12,15 +12,16 @@ namespace Vpn.Common.Helpers
             try
             {
                 var processStartInfo = new System.Diagnostics.ProcessStartInfo();
-                // sc.exe requires a space after "start=" and "BinPath="; the path is quoted so
-                // that spaces in it survive.
-                processStartInfo.Arguments = "create " + serviceName + " start= " + start + " BinPath= \"" +
-                                             serviceExeFilePath + "\"";
+                // sc.exe requires a space after "start=" and "BinPath="; the path goes in escaped
+                // quotes, so that sc.exe stores it quoted and a path with spaces can't run a
+                // shorter one.
+                processStartInfo.Arguments = "create " + serviceName + " start= " + start + " BinPath= \"\\\"" +
+                                             serviceExeFilePath + "\\\"\"";
                 processStartInfo.UseShellExecute = false;
                 processStartInfo.CreateNoWindow = true;
                 processStartInfo.FileName = "sc.exe";
 
-                var serviceProcess = System.Diagnostics.Process.Start(processStartInfo);
+                using var serviceProcess = System.Diagnostics.Process.Start(processStartInfo);
                 serviceProcess.WaitForExit();
 
                 // A nonzero sc.exe exit code is a Win32 error code, for example 1073 when the
@@ -40,7 +41,7 @@ namespace Vpn.Common.Helpers
         {
             try
             {
-                var serviceProcess =
+                using var serviceProcess =
                     System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo
                     {
                         Arguments = "start " + serviceName,
@@ -66,7 +67,7 @@ namespace Vpn.Common.Helpers
         {
             try
             {
-                var serviceProcess =
+                using var serviceProcess =
                     System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo
                     {
                         Arguments = "stop " + serviceName,
@@ -94,7 +95,7 @@ namespace Vpn.Common.Helpers
             {
                 // The service is only marked for deletion; it is removed once it stops and its
                 // handles are closed.
-                var serviceProcess =
+                using var serviceProcess =
                     System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo
                     {
                         Arguments = "delete " + serviceName,
@@ -118,7 +119,7 @@ namespace Vpn.Common.Helpers
         {
             try
             {
-                var serviceProcess =
+                using var serviceProcess =
                     System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo
                     {
                         Arguments = "query " + serviceName,
@@ -151,7 +152,7 @@ namespace Vpn.Common.Helpers
         {
             try
             {
-                var serviceProcess =
+                using var serviceProcess =
                     System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo
                     {
                         Arguments = "query " + serviceName,

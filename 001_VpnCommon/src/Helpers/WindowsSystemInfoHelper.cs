@@ -9,7 +9,7 @@ namespace Vpn.Common.Helpers
         {
             try
             {
-                var process = Process.Start(new ProcessStartInfo
+                using var process = Process.Start(new ProcessStartInfo
                 {
                     FileName = "wmic.exe",
                     Arguments = "csproduct get uuid",
@@ -18,8 +18,7 @@ namespace Vpn.Common.Helpers
                     RedirectStandardOutput = true
                 });
 
-                // This process is never disposed and never waited on; ReadToEnd returns when wmic
-                // closes its output.
+                // This process is never waited on; ReadToEnd returns when wmic closes its output.
                 var output = process.StandardOutput.ReadToEnd();
 
                 // Uppercase hex only, matching the wmic output; with no match, the method returns
@@ -43,7 +42,7 @@ namespace Vpn.Common.Helpers
         {
             try
             {
-                var process = Process.Start(new ProcessStartInfo
+                using var process = Process.Start(new ProcessStartInfo
                 {
                     FileName = "cmd.exe",
                     Arguments = "/C ver",

@@ -214,7 +214,7 @@ namespace Vpn.Installer.Models
                 if (registryInfo != null)
                 {
                     _logger.Info("Uninstalling old app...");
-                    var proc =
+                    using var proc =
                         WindowsProcessHelper.StartDetachedProcess(Path.Combine(registryInfo.AppBinFolderPath, "Vpn.Setup.exe"),
                             "/Uninstall");
 
@@ -314,7 +314,7 @@ namespace Vpn.Installer.Models
                 arguments += " " + "/StartMenuShortcut";
             }
 
-            var proc = WindowsProcessHelper.StartDetachedProcess(setupExePath, arguments);
+            using var proc = WindowsProcessHelper.StartDetachedProcess(setupExePath, arguments);
 
             proc.WaitForExit();
 
@@ -328,7 +328,7 @@ namespace Vpn.Installer.Models
         {
             for (int i = 0; i < 10; i++)
             {
-                var proc = WindowsProcessHelper.StartDetachedProcess(setupExePath, "/Status");
+                using var proc = WindowsProcessHelper.StartDetachedProcess(setupExePath, "/Status");
                 proc.WaitForExit();
 
                 if (proc.ExitCode == AppStartedExitCode)

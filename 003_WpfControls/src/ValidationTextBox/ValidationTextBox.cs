@@ -175,11 +175,17 @@ namespace Wpf.Controls.ValidationTextBox
         protected override void OnTextChanged(TextChangedEventArgs e)
         {
             base.OnTextChanged(e);
-            // Text set from code while unfocused, such as a binding clearing the value, would
-            // otherwise leave the hint hidden over an empty box.
+            // Text set from code while unfocused, such as a binding clearing or filling the value,
+            // would otherwise leave the hint hidden over an empty box or drawn over the text.
+            // Before the template applies, HandleLoaded hides it instead.
             if (!this.IsKeyboardFocused)
             {
                 this.OnLostFocus();
+
+                if (this._placeholderTextBlock != null && !string.IsNullOrWhiteSpace(this.Text))
+                {
+                    this.OnGotFocus();
+                }
             }
         }
 

@@ -43,7 +43,7 @@ namespace Vpn.Common.UseCases.ApplicationSettings
                         try
                         {
                             var settingsJson = System.IO.File.ReadAllText(_filePath);
-                            _appSettingsDto = JsonConvert.DeserializeObject<AppSettingsDto>(settingsJson);
+                            _appSettingsDto = JsonConvert.DeserializeObject<AppSettingsDto>(settingsJson) ?? _appSettingsDto;
                         }
                         catch
                         {

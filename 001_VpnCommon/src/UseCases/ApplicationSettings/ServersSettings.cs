@@ -122,7 +122,7 @@ namespace Vpn.Common.UseCases.ApplicationSettings
             {
                 lock (_locker)
                 {
-                    return _favoriteServers;
+                    return _favoriteServers.ToList();
                 }
             }
         }
