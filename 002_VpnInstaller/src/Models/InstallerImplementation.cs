@@ -216,7 +216,7 @@ namespace Vpn.Installer.Models
                     _logger.Info("Uninstalling old app...");
                     using var proc =
                         WindowsProcessHelper.StartDetachedProcess(Path.Combine(registryInfo.AppBinFolderPath, "Vpn.Setup.exe"),
-                            "/Uninstall");
+                            CmdFlags.Uninstall);
 
                     proc.WaitForExit();
 
@@ -301,17 +301,17 @@ namespace Vpn.Installer.Models
 
         private void InstallApp(string setupExePath)
         {
-            var arguments = "/Install";
+            var arguments = CmdFlags.Install;
             arguments += " " + VpnConfigurationProfile;
 
             if (_selectedInstallationSettings.CreateDesktopShortcut)
             {
-                arguments += " " + "/DesktopShortcut";
+                arguments += " " + CmdFlags.DesktopShortcut;
             }
 
             if (_selectedInstallationSettings.CreateStartMenuShortcut)
             {
-                arguments += " " + "/StartMenuShortcut";
+                arguments += " " + CmdFlags.StartMenuShortcut;
             }
 
             using var proc = WindowsProcessHelper.StartDetachedProcess(setupExePath, arguments);
@@ -328,7 +328,7 @@ namespace Vpn.Installer.Models
         {
             for (int i = 0; i < 10; i++)
             {
-                using var proc = WindowsProcessHelper.StartDetachedProcess(setupExePath, "/Status");
+                using var proc = WindowsProcessHelper.StartDetachedProcess(setupExePath, CmdFlags.Status);
                 proc.WaitForExit();
 
                 if (proc.ExitCode == AppStartedExitCode)
