@@ -96,12 +96,12 @@ namespace Vpn.Common.Helpers
         {
             // The trailing separator is trimmed so "C:\\A\\" equals "C:\\A"; the comparison
             // ignores case, as Windows paths do.
-            var currentConnectionDirectoryFullPath = Path.GetFullPath(path1).TrimEnd('\\');
-            var newConnectionDirectoryFullPath = Path.GetFullPath(path2).TrimEnd('\\');
+            var fullPath1 = Path.GetFullPath(path1).TrimEnd('\\');
+            var fullPath2 = Path.GetFullPath(path2).TrimEnd('\\');
 
             return string.Compare(
-                       currentConnectionDirectoryFullPath,
-                       newConnectionDirectoryFullPath,
+                       fullPath1,
+                       fullPath2,
                        StringComparison.InvariantCultureIgnoreCase) ==
                    0;
         }

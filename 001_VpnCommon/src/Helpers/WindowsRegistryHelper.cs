@@ -10,17 +10,17 @@ namespace Vpn.Common.Helpers
         {
             // Covers only loaded hives, meaning users who are logged on, plus service and default
             // profiles.
-            var sIDs = Registry.Users.GetSubKeyNames();
+            var userSids = Registry.Users.GetSubKeyNames();
             var allAppDataLocalFolderPaths = new List<string>();
 
-            foreach (var sID in sIDs)
+            foreach (var userSid in userSids)
             {
                 // Registry.GetValue returns null when the key is missing, and
                 // Directory.Exists(null) is false, so those SIDs are skipped.
                 var appDataLocalFolderPath =
                     Registry.GetValue(
                             "HKEY_USERS\\$SID$\\Software\\Microsoft\\Windows\\CurrentVersion\\Explorer\\Shell Folders"
-                                .Replace("$SID$", sID),
+                                .Replace("$SID$", userSid),
                             "Local AppData",
                             null) as
                         string;

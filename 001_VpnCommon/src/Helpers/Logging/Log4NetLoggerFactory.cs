@@ -23,16 +23,16 @@ namespace Vpn.Common.Helpers.Logging
 
         private void Configure(string logFilePath)
         {
-            var h = (Hierarchy)log4net.LogManager.GetRepository();
+            var hierarchy = (Hierarchy)log4net.LogManager.GetRepository();
             // Clears earlier appenders so repeated Create calls do not write each line twice.
-            h.Root.RemoveAllAppenders();
+            hierarchy.Root.RemoveAllAppenders();
 
             var appender = CreateRollingFileAppender(logFilePath);
-            h.Root.AddAppender(appender);
+            hierarchy.Root.AddAppender(appender);
 
-            h.Configured = true;
+            hierarchy.Configured = true;
 
-            BasicConfigurator.Configure(h);
+            BasicConfigurator.Configure(hierarchy);
         }
 
         private RollingFileAppender CreateRollingFileAppender(string logFilePath)
