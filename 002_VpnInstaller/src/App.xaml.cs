@@ -45,7 +45,7 @@ namespace Vpn.Installer
 
             // The GUID identifies the single running copy. A second copy exits at once.
             // _appStartInfo stays alive until OnExit disposes it.
-            _appStartInfo = AppHelper.GetAppStartInfo(App.APP_GUID);
+            _appStartInfo = AppHelper.GetAppStartInfo(APP_GUID);
             if (!_appStartInfo.IsStartedFirst)
             {
                 Current.Shutdown();

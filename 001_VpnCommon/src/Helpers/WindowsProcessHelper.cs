@@ -11,9 +11,7 @@ namespace Vpn.Common.Helpers
         public static bool CheckProcessExists(string processName)
         {
             // An empty array, meaning no matching process, gives null.
-            var process = Process.GetProcessesByName(processName).FirstOrDefault();
-
-            return process != null;
+            return Process.GetProcessesByName(processName).FirstOrDefault() != null;
         }
 
         /// <summary>

@@ -43,7 +43,7 @@ namespace Vpn.Common.UseCases.ApplicationSettings
             {
                 try
                 {
-                    var cultureInfo = new CultureInfo(value);
+                    _ = new CultureInfo(value);
                 }
                 catch
                 {

@@ -27,13 +27,12 @@ namespace Vpn.Common.UseCases.IpcMessenger
 
         public string? GetArgValue(string argName)
         {
-            var args = Arguments;
-            if (args is null)
+            if (Arguments is null)
             {
                 return null;
             }
 
-            return args.FirstOrDefault(x => x.Name.Equals(argName))?.Value;
+            return Arguments.FirstOrDefault(x => x.Name.Equals(argName))?.Value;
         }
     }
 }

@@ -19,13 +19,12 @@ namespace Vpn.Common.UseCases.IpcMessenger
 
         public string? GetArgValue(string argName)
         {
-            var args = Arguments;
-            if (args is null)
+            if (Arguments is null)
             {
                 return null;
             }
 
-            return args
+            return Arguments
                 .FirstOrDefault(x => x.Name
                 .Equals(argName))?.Value;
         }
